@@ -1,5 +1,3 @@
-using DalveTra.CoSoG2.BasicWindows.Controls;
-
 namespace DalveTra.CoSoG2.LDD130x
 {
     /// <summary>

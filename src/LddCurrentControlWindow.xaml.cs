@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using DalveTra.CoSoG2.BasicWindows.Controls;
 using DalveTra.CoSoG2.ComControls.BasicPar.Option;
 using DalveTra.CoSoG2.CoSo;
 
