@@ -39,6 +39,8 @@ namespace DalveTra.CoSoG2.LDD130x
                         return;
                     }
 
+                    // Keys of an earlier import must not be written again.
+                    iniDic.Clear();
                     var line = string.Empty;
                     while ((line = sr.ReadLine()) != null)
                     {
@@ -283,7 +285,7 @@ namespace DalveTra.CoSoG2.LDD130x
                         try
                         {
                             // A value that does not parse as a number is passed on unscaled.
-                            iniValue = (double.Parse(iniValue) * multiplicationFactor).ToString();
+                            iniValue = (double.Parse(iniValue, CultureInfo.InvariantCulture) * multiplicationFactor).ToString(CultureInfo.InvariantCulture);
                         }
                         catch { }
                     }
