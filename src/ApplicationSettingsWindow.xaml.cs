@@ -69,9 +69,9 @@ namespace DalveTra.CoSoG2.LDD130x
         {
             // Create key path and objects
             string sRegKey = @"Software\Microsoft\CTF";
-            // The key is opened writable because SetValue needs write access. The int argument is
-            // stored as a DWORD under the current user only.
-            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(sRegKey, true))
+            // The key is opened writable, and created when missing, because SetValue needs write
+            // access. The int argument is stored as a DWORD under the current user only.
+            using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(sRegKey, true))
             {
                 // Change key value
                 rk.SetValue("Disable Thread Input Manager", 1);
@@ -83,7 +83,7 @@ namespace DalveTra.CoSoG2.LDD130x
             // Create key path and objects
             string sRegKey = @"Software\Microsoft\CTF";
             // This writes 0 to the same value that the disable button sets to 1.
-            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(sRegKey, true))
+            using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(sRegKey, true))
             {
                 // Change key value
                 rk.SetValue("Disable Thread Input Manager", 0);
