@@ -29,7 +29,7 @@ namespace DalveTra.CoSoG2.LDD130x
             try
             {
                 // read *.ini
-                using (StreamReader sr = new StreamReader(dialog.FileName, System.Text.Encoding.GetEncoding(28591)))
+                using (StreamReader sr = new StreamReader(dialog.FileName, System.Text.Encoding.Latin1))
                 {
                     // The first line must be exactly "[SRV_PAR]". An empty file or any other
                     // header is rejected before anything is written to the device.
