@@ -36,7 +36,7 @@ namespace DalveTra.CoSoG2.LDD130x
     {
       set { this.Props.Set(value, "SelectedLookupTableFile"); }
       // Falls back to C:\ when no path has been stored.
-      get { String path = this.Props.Get("C:\\", "SelectedLookupTableFile"); return path;}
+      get { return this.Props.Get("C:\\", "SelectedLookupTableFile"); }
     }
 
     public event PropertyChangedEventHandler PropertyChanged = delegate { };
