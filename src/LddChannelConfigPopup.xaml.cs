@@ -13,7 +13,7 @@ namespace DalveTra.CoSoG2.LDD130x
         /// </summary>
         public Visibility VisibilityMode
         {
-            get => (Visibility)Props.Get(Visibility.Collapsed);
+            get => Props.Get(Visibility.Collapsed);
             set => Props.Set(value);
         }
 
