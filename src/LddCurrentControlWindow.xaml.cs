@@ -16,7 +16,7 @@ namespace DalveTra.CoSoG2.LDD130x
 
             // Hooked to the inner Combo1 after InitializeComponent, because the named elements
             // exist only from then on.
-            dropDownModelingEnable.Combo1.SelectionChanged += new SelectionChangedEventHandler(ModelingEnable_SelectionChanged);
+            dropDownModelingEnable.Combo1.SelectionChanged += ModelingEnable_SelectionChanged;
         }
 
         /// <summary>
@@ -33,9 +33,7 @@ namespace DalveTra.CoSoG2.LDD130x
         /// </summary>
         public void ModelingEnable_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var cb = sender as ComboBox;
-
-            if (cb.SelectedIndex == 1)
+            if ((sender as ComboBox).SelectedIndex == 1)
             {
                 this.feedforwardLine1.Visibility = System.Windows.Visibility.Visible;
                 this.feedforwardLine2.Visibility = System.Windows.Visibility.Visible;
