@@ -28,8 +28,7 @@ namespace DalveTra.CoSoG2.LDD130x
         /// </summary>
         private void UpdateSignalGeneratorGraph(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            var selected = (sender as ComboBox).SelectedIndex;
-            switch (selected)
+            switch ((sender as ComboBox).SelectedIndex)
             {
                 // The custom waveform shows rise, high, fall and low times instead of one signal
                 // period.
